@@ -24,8 +24,8 @@ namespace net.ixlavio.CameraSlideshow
         public System.Data.DataTable images = new System.Data.DataTable();
         /// <summary>
         /// These initialisers are used on the first display and after a load error. They differ
-        /// from the row inserted below: alignment "center" vs "topLeft", position "rightTop" vs
-        /// "topRight", time 7000 vs 5000, and thumbnails true vs false.
+        /// from the row inserted below: alignment "center" vs "topLeft", time 7000 vs 5000, and
+        /// thumbnails true vs false.
         /// </summary>
         public string pAlignment = "center";
         public string pTransitions = "random";
@@ -131,7 +131,7 @@ namespace net.ixlavio.CameraSlideshow
                     obj.objectPlayPause = true;
                     obj.objectPauseOnClick = true;
                     obj.objectPieDiameter = 38;
-                    obj.objectPiePosition = "topRight";
+                    obj.objectPiePosition = "rightTop";
                     obj.objectPortrait = false;
                     obj.objectThumbnails = false;
                     obj.objectPagination = true;

@@ -6,7 +6,6 @@ using DotNetNuke.Common;
 using DotNetNuke.Services.Exceptions;
 using DotNetNuke.ComponentModel;
 using DotNetNuke.Entities.Modules; 
-using DotNetNuke.UI.Skins.Controls; 
 using DotNetNuke.Framework;
 using DotNetNuke.Services.FileSystem;
 using DotNetNuke.Services.Localization;

@@ -7,7 +7,6 @@ using DotNetNuke.Framework;
 using DotNetNuke.Entities.Modules; 
 using DotNetNuke.Services.Exceptions; 
 using DotNetNuke.Services.FileSystem; 
-using DotNetNuke.UI.Utilities; 
  
 namespace net.ixlavio.CameraSlideshow 
 { 

@@ -4,7 +4,6 @@ using DotNetNuke;
 using DotNetNuke.Common; 
 using DotNetNuke.Services.Exceptions;
 using DotNetNuke.Entities.Modules; 
-using DotNetNuke.UI.Skins.Controls; 
 using DotNetNuke.Framework; 
  
 namespace net.ixlavio.CameraSlideshow 

@@ -5,7 +5,6 @@ using DotNetNuke.Entities.Modules;
 using DotNetNuke.Services.FileSystem;
 using DotNetNuke.Services.Exceptions;
 using DotNetNuke.Entities;
-using DotNetNuke.Entities.Users;
 
 namespace net.ixlavio.CameraSlideshow 
 {

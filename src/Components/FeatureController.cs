@@ -1,10 +1,7 @@
 using System.Xml.XPath; 
 using DotNetNuke; 
-using DotNetNuke.Services.Search; 
 using DotNetNuke.Common.Utilities; 
 using DotNetNuke.Entities.Modules; 
-using DotNetNuke.Entities.Modules.Communications; 
-using DotNetNuke.Services.Scheduling; 
 using DotNetNuke.Entities.Tabs; 
 using DotNetNuke.Framework.Providers; 
 using DotNetNuke.Entities.Portals; 

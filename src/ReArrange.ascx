@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="net.ixlavio.CameraSlideshow.ReArrange" AutoEventWireup="false" %>

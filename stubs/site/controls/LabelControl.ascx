@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="DotNetNuke.UI.UserControls.LabelControl" AutoEventWireup="false" %>
+<label class="dnnLabel"><%: Text %></label>
