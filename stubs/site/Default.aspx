@@ -3,6 +3,7 @@
 <html>
 <head runat="server">
     <title>CameraSlideshow</title>
+    <style>.actions a { margin-right: 1em; }</style>
     <script src="<%= ResolveUrl("~/DesktopModules/CameraSlideshow/scripts/jquery.min.js") %>"></script>
 </head>
 <body>
