@@ -35,7 +35,7 @@ if [ ! -d "$DB" ]; then
 fi
 mariadbd --user=mysql --datadir="$DB" --socket="$DB/s.sock" --pid-file="$DB/mariadb.pid" --port="$DB_PORT" \
     --bind-address="$HOST" --skip-grant-tables --log-error="$DB/mariadb.log" & PIDS+=($!)
-until mariadb-admin --socket="$DB/s.sock" ping >/dev/null 2>&1; do sleep 0.5; done
+timeout 120 bash -c "until mariadb-admin --socket='$DB/s.sock' ping >/dev/null 2>&1; do sleep 0.5; done"
 mariadb --socket="$DB/s.sock" -e "CREATE DATABASE IF NOT EXISTS CameraSlideshow"
 mariadb --socket="$DB/s.sock" CameraSlideshow < src/CameraSlideshow.sql
 
@@ -63,7 +63,7 @@ http {
 CONF
 nginx -c "$RUN_DIR/nginx.conf" -p "$RUN_DIR" & PIDS+=($!)
 URL="http://$HOST:$SITE_PORT/"
-until curl -s -o /dev/null "${URL}Default.aspx?ctl=ReArrange"; do sleep 1; done
+timeout 120 bash -c "until curl -s -o /dev/null '${URL}Default.aspx?ctl=ReArrange'; do sleep 1; done"
 
 if [ "${1:-start}" = test ]; then
     status=0
