@@ -9,7 +9,8 @@ HOST="${HOST:-127.0.0.1}"
 SITE_PORT="${SITE_PORT:-8080}"
 FASTCGI_PORT="${FASTCGI_PORT:-9000}"
 DB_PORT="${DB_PORT:-3307}"
-RUN_DIR="$(realpath -m "${RUN_DIR:-run}")/${1:-start}"
+MODE="${1:-start}"
+RUN_DIR="$(realpath -m "${RUN_DIR:-run}")/$MODE"
 
 PACKAGES="mono-devel mono-fastcgi-server4 nginx-light mariadb-server libgdiplus"
 dpkg -s $PACKAGES >/dev/null 2>&1 || { apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PACKAGES >/dev/null; }
@@ -17,7 +18,7 @@ CAMERA="$RUN_DIR/../npm/node_modules/jquery.camera.slideshow"
 [ -d "$CAMERA" ] || npm install --silent --no-save --no-package-lock --prefix "$RUN_DIR/../npm" jquery.camera.slideshow@1.0.0
 dotnet build tests -c Release -nologo -v q
 
-if [ "${1:-start}" = test ]; then rm -rf "$RUN_DIR"; fi
+if [ "$MODE" = test ]; then rm -rf "$RUN_DIR"; fi
 SITE="$RUN_DIR/site" DB="$RUN_DIR/db" MODULE="$RUN_DIR/site/DesktopModules/CameraSlideshow"
 mkdir -p "$SITE/bin" "$SITE/Portals/0" "$MODULE"
 cp -r stubs/site/. "$SITE"
@@ -65,7 +66,7 @@ nginx -c "$RUN_DIR/nginx.conf" -p "$RUN_DIR" & PIDS+=($!)
 URL="http://$HOST:$SITE_PORT/"
 timeout 120 bash -c "until curl -s -o /dev/null '${URL}Default.aspx?ctl=ReArrange'; do sleep 1; done"
 
-if [ "${1:-start}" = test ]; then
+if [ "$MODE" = test ]; then
     status=0
     cp "$SITE/web.config" tests/bin/Release/net48/CameraSlideshow.Tests.dll.config  # the data layer's settings in the tests
     CAMERASLIDESHOW_URL="$URL" CAMERASLIDESHOW_SITE="$SITE" dotnet test tests -c Release --no-build -nologo || status=$?

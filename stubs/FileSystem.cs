@@ -53,16 +53,15 @@ namespace DotNetNuke.Services.FileSystem
             return File.Exists(Registry) ? File.ReadAllLines(Registry).ToList() : new List<string>();
         }
 
-        private static void Register(string physicalPath)
+        /// <summary>Gives an id to each of these paths that has none yet, reading the registry once.</summary>
+        private static void Register(IEnumerable<string> physicalPaths)
         {
             lock (registryLock)
             {
-                string path = physicalPath.Substring(Root.Length);
-                if (!Entries().Contains(path))
-                {
-                    Directory.CreateDirectory(Path.GetDirectoryName(Registry));
-                    File.AppendAllText(Registry, path + "\n");
-                }
+                List<string> entries = Entries();
+                string[] added = physicalPaths.Select(p => p.Substring(Root.Length)).Where(p => !entries.Contains(p)).ToArray();
+                Directory.CreateDirectory(Path.GetDirectoryName(Registry));
+                File.AppendAllLines(Registry, added);
             }
         }
 
@@ -73,7 +72,7 @@ namespace DotNetNuke.Services.FileSystem
 
         public IEnumerable<IFolderInfo> GetFolders(int portalId)
         {
-            Register(Home(portalId));
+            Register(new[] { Home(portalId) });
             return Entries().Select((path, i) => new FolderInfo { FolderID = i + 1, PhysicalPath = Root + path })
                 .Where(f => f.PhysicalPath.StartsWith(Home(portalId)) && f.PhysicalPath.EndsWith("/")).ToList<IFolderInfo>();
         }
@@ -89,7 +88,7 @@ namespace DotNetNuke.Services.FileSystem
             List<string> entries = Entries();
             return Enumerable.Range(1, entries.Count)
                 .Where(id => entries[id - 1].StartsWith(folderPath) && entries[id - 1].IndexOf('/', folderPath.Length) < 0 && !entries[id - 1].EndsWith("/"))
-                .Select(id => (IFileInfo)GetFile(id)).ToList();
+                .Select(id => (IFileInfo)FileFromEntry(id, entries[id - 1])).ToList();
         }
 
         /// <summary>Gives ids to the folders and files on disk under the portal's relativePath.</summary>
@@ -97,20 +96,18 @@ namespace DotNetNuke.Services.FileSystem
         {
             string folder = Home(portalId) + relativePath;
             SearchOption option = isRecursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
-            Register(folder);
-            foreach (string directory in Directory.GetDirectories(folder, "*", option).OrderBy(d => d))
-            {
-                Register(directory + "/");
-            }
-            foreach (string file in Directory.GetFiles(folder, "*", option).OrderBy(f => f))
-            {
-                Register(file);
-            }
+            Register(new[] { folder }
+                .Concat(Directory.GetDirectories(folder, "*", option).OrderBy(d => d).Select(d => d + "/"))
+                .Concat(Directory.GetFiles(folder, "*", option).OrderBy(f => f)));
         }
 
         internal static FileInfo GetFile(int fileId)
         {
-            string path = Entries()[fileId - 1];
+            return FileFromEntry(fileId, Entries()[fileId - 1]);
+        }
+
+        private static FileInfo FileFromEntry(int fileId, string path)
+        {
             int home = path.IndexOf('/', "Portals/".Length) + 1;
             return new FileInfo
             {
