@@ -8,6 +8,7 @@
 <div class="camera_wrap" id="camera_wrap_<%= ModuleId %>">
 <% foreach (System.Data.DataRow row in images.Rows) {
        string url = getImageUrl(row["mediaObjectUrl"].ToString());
+       if (url == "") continue;
        string target = row["mediaObjectTarget"].ToString(); %>
     <div data-src="<%: url %>" data-thumb="<%: getThumbPath(url) %>"<% if (target != "") { %> data-link="<%: target %>"<% } %>>
         <% if (row["mediaObjectCaption"].ToString() != "") { %><div class="camera_caption"><%= row["mediaObjectCaption"] %></div><% } %>

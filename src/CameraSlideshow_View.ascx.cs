@@ -150,8 +150,8 @@ namespace net.ixlavio.CameraSlideshow
 
         /// <summary>
         /// Expects an id with a seven-character prefix followed by the numeric file id, and returns
-        /// the portal home directory plus folder plus file name. An empty id returns an empty
-        /// string.
+        /// the portal home directory plus folder plus file name. An empty id, or the id of a file
+        /// deleted from the portal, returns an empty string.
         /// </summary>
         public string getImageUrl(string fID)
         {
@@ -164,6 +164,7 @@ namespace net.ixlavio.CameraSlideshow
                 // non-numeric suffix throws FormatException. Neither is caught here.
                 int fileId = Convert.ToInt32(fID.Substring(7));
                 DotNetNuke.Services.FileSystem.FileInfo fInfoImage = fc.GetFileById(fileId, this.PortalId);
+                if (fInfoImage == null) return "";
                 folderPath = DotNetNuke.Common.Globals.GetPortalSettings().HomeDirectory + fInfoImage.Folder + fInfoImage.FileName;
                 returnValue = folderPath;
             }

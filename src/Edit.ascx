@@ -10,6 +10,6 @@
 <ul class="cameraSlideshowImages">
 <% foreach (System.Data.DataRow row in images.Rows) {
        string url = getImageUrl(row["mediaObjectUrl"].ToString()); %>
-    <li><a href="<%: EditUrl("Id", row["mediaObjectId"].ToString(), "EditItem") %>"><img src="<%: getThumbPath(url) %>" alt="" /> <%: url %></a></li>
+    <li><a href="<%: EditUrl("Id", row["mediaObjectId"].ToString(), "EditItem") %>"><% if (url != "") { %><img src="<%: getThumbPath(url) %>" alt="" /> <%: url %><% } else { %><%: row["mediaObjectUrl"] %><% } %></a></li>
 <% } %>
 </ul>

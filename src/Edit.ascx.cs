@@ -107,7 +107,7 @@ namespace net.ixlavio.CameraSlideshow
 
         public void GetThumbnails()
         {
-            string[] filePath = System.IO.Directory.GetFiles(DropDownList1.SelectedValue);
+            string[] filePath = System.IO.Directory.GetFiles(ComponentBase<IFolderManager, FolderManager>.Instance.GetFolder(Convert.ToInt32(DropDownList1.SelectedValue)).PhysicalPath);
             System.Drawing.Image.GetThumbnailImageAbort callback = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
             string fileName, extension;
             int sizePercentage;
@@ -120,9 +120,9 @@ namespace net.ixlavio.CameraSlideshow
                     fileName = path.Substring(0, path.LastIndexOf("."));
                     extension = path.Substring(path.LastIndexOf("."), path.Length - path.LastIndexOf("."));
                     sizePercentage = 40;
-                    source = Image.FromFile(path);
-                    thumbnail = source.GetThumbnailImage(source.Width * sizePercentage / source.Height, sizePercentage, callback, IntPtr.Zero);
-                    thumbnail.Save(fileName + "-thumb" + extension);
+                    using (source = Image.FromFile(path))
+                    using (thumbnail = source.GetThumbnailImage(source.Width * sizePercentage / source.Height, sizePercentage, callback, IntPtr.Zero))
+                        thumbnail.Save(fileName + "-thumb" + extension);
                 }
             }
         }    
@@ -159,9 +159,9 @@ namespace net.ixlavio.CameraSlideshow
             {
                 System.Drawing.Image.GetThumbnailImageAbort callback = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
                 int sizePercentage = 50;
-                Image image = Image.FromFile(Server.MapPath(filePath));
-                Image thumbnail = image.GetThumbnailImage(image.Width * sizePercentage / image.Height, sizePercentage, callback, IntPtr.Zero);
-                thumbnail.Save(Server.MapPath(getThumbPath(filePath)));
+                using (Image image = Image.FromFile(Server.MapPath(filePath)))
+                using (Image thumbnail = image.GetThumbnailImage(image.Width * sizePercentage / image.Height, sizePercentage, callback, IntPtr.Zero))
+                    thumbnail.Save(Server.MapPath(getThumbPath(filePath)));
             }
         }
 

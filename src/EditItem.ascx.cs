@@ -69,6 +69,7 @@ namespace net.ixlavio.CameraSlideshow
             {
                 FileController fInfo = new FileController();
                 FileInfo fDetails = fInfo.GetFileById(Convert.ToInt32(fID.Substring(7)), PortalId);
+                if (fDetails == null) return "";
                 return (Globals.GetPortalSettings().HomeDirectory + fDetails.Folder + fDetails.FileName).ToString();
             }
             else return "";
@@ -82,14 +83,16 @@ namespace net.ixlavio.CameraSlideshow
             m.mediaObjectUrl = image.Rows[0]["mediaObjectUrl"].ToString();
             m.mediaObjectTarget = txtTarget.Text;
             m.moduleId = ModuleId;
-            net.ixlavio.CameraSlideshow.Components.cMediaObjectController.updateMedia(m);
+            if (Convert.ToInt32(image.Rows[0]["moduleId"]) == ModuleId)
+                net.ixlavio.CameraSlideshow.Components.cMediaObjectController.updateMedia(m);
             Response.Redirect(Globals.NavigateURL(PortalSettings.ActiveTab.TabID, "Edit", "mid=" + ModuleId));
         }
 
         protected void LinkButton2_Click(object sender, EventArgs e)
         {
             int mediaObjectId = Convert.ToInt32(Request.QueryString["Id"]);
-            net.ixlavio.CameraSlideshow.Components.cMediaObjectController.deleteMedia(mediaObjectId);
+            if (image.Rows.Count > 0 && Convert.ToInt32(image.Rows[0]["moduleId"]) == ModuleId)
+                net.ixlavio.CameraSlideshow.Components.cMediaObjectController.deleteMedia(mediaObjectId);
             Response.Redirect(Globals.NavigateURL(PortalSettings.ActiveTab.TabID, "Edit", "mid=" + ModuleId));
         }
     }

@@ -101,9 +101,11 @@ namespace DotNetNuke.Services.FileSystem
                 .Concat(Directory.GetFiles(folder, "*", option).OrderBy(f => f)));
         }
 
+        /// <summary>Null for a file no longer on disk, as DNN has no record of a file deleted from the portal.</summary>
         internal static FileInfo GetFile(int fileId)
         {
-            return FileFromEntry(fileId, Entries()[fileId - 1]);
+            string path = Entries()[fileId - 1];
+            return File.Exists(Root + path) ? FileFromEntry(fileId, path) : null;
         }
 
         private static FileInfo FileFromEntry(int fileId, string path)

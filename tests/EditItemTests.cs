@@ -44,5 +44,22 @@ namespace net.ixlavio.CameraSlideshow.Tests
             Assert.Equal(media.Rows[0]["mediaObjectId"], DataLayerTests.Load(cMediaObjectController.getMediaByObject(module.Id)).Rows[0]["mediaObjectId"]);
             Assert.Equal(1, DataLayerTests.Load(cMediaObjectController.getMediaByObject(module.Id)).Rows.Count);
         }
+
+        [Fact]
+        public void AnotherModulesImageIsNeitherRewrittenNorDeleted()
+        {
+            Module owner = ViewTests.WithImages();
+            int id = (int)DataLayerTests.Load(cMediaObjectController.getMediaByObject(owner.Id)).Rows[0]["mediaObjectId"];
+            var other = new Module();
+
+            other.Open("EditItem", "&Id=" + id);
+            other.Submit("LinkButton1", "txtTarget=http://localhost/other");
+            other.Open("EditItem", "&Id=" + id);
+            other.Submit("LinkButton2");
+
+            DataRow row = DataLayerTests.Load(cMediaObjectController.getMedia(id)).Rows[0];
+            Assert.Equal(owner.Id, row["moduleId"]);
+            Assert.Equal("", row["mediaObjectTarget"].ToString());
+        }
     }
 }

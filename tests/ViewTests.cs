@@ -1,3 +1,4 @@
+using System.IO;
 using net.ixlavio.CameraSlideshow.Components;
 using Xunit;
 
@@ -50,6 +51,22 @@ namespace net.ixlavio.CameraSlideshow.Tests
             string html = new Module().Open("ReArrange");
             Assert.Contains("<form method=\"post\"", html);
             Assert.DoesNotContain("Error", html);
+        }
+
+        [Fact]
+        public void AnImageWhoseFileWasDeletedIsLeftOutAndCanStillBeDeleted()
+        {
+            Module module = WithImages();
+            int deleted = (int)DataLayerTests.Load(cMediaObjectController.getMediaByObject(module.Id)).Rows[1]["mediaObjectId"];
+            File.Delete(Path.Combine(Module.SiteDir, "Portals", "0", "module" + module.Id, "b.jpg"));
+
+            string html = module.Open("");
+            Assert.Contains("<div data-src=\"/Portals/0/module" + module.Id + "/a.png\"", html);
+            Assert.DoesNotContain("b.jpg", html);
+            Assert.Contains("FileID=", module.Open("Edit"));
+            module.Open("EditItem", "&Id=" + deleted);
+            module.Submit("LinkButton2");
+            Assert.Equal(1, DataLayerTests.Load(cMediaObjectController.getMediaByObject(module.Id)).Rows.Count);
         }
     }
 }
