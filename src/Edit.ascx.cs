@@ -75,11 +75,11 @@ namespace net.ixlavio.CameraSlideshow
         {
             if (fID != "")
             {
-                FileController fInfo = new FileController();
-                FileInfo fDetails = fInfo.GetFileById(Convert.ToInt32(fID.Substring(7)), PortalId);
+                FileController fc = new FileController();
+                FileInfo fDetails = fc.GetFileById(Convert.ToInt32(fID.Substring(7)), PortalId);
                 try
                 {
-                    return (Globals.GetPortalSettings().HomeDirectory + fDetails.Folder + fDetails.FileName).ToString();
+                    return Globals.GetPortalSettings().HomeDirectory + fDetails.Folder + fDetails.FileName;
                 }
                 catch (Exception)
                 {
