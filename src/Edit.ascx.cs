@@ -110,7 +110,7 @@ namespace net.ixlavio.CameraSlideshow
             string[] filePath = System.IO.Directory.GetFiles(ComponentBase<IFolderManager, FolderManager>.Instance.GetFolder(Convert.ToInt32(DropDownList1.SelectedValue)).PhysicalPath);
             System.Drawing.Image.GetThumbnailImageAbort callback = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
             string fileName, extension;
-            int sizePercentage;
+            int thumbnailHeight;
             Image source;
             Image thumbnail;
             foreach (string path in filePath)
@@ -119,9 +119,9 @@ namespace net.ixlavio.CameraSlideshow
                 {
                     fileName = path.Substring(0, path.LastIndexOf("."));
                     extension = path.Substring(path.LastIndexOf("."), path.Length - path.LastIndexOf("."));
-                    sizePercentage = 40;
+                    thumbnailHeight = 40;
                     using (source = Image.FromFile(path))
-                    using (thumbnail = source.GetThumbnailImage(source.Width * sizePercentage / source.Height, sizePercentage, callback, IntPtr.Zero))
+                    using (thumbnail = source.GetThumbnailImage(source.Width * thumbnailHeight / source.Height, thumbnailHeight, callback, IntPtr.Zero))
                         thumbnail.Save(fileName + "-thumb" + extension);
                 }
             }
@@ -158,9 +158,9 @@ namespace net.ixlavio.CameraSlideshow
             if (filePath != "")
             {
                 System.Drawing.Image.GetThumbnailImageAbort callback = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
-                int sizePercentage = 50;
+                int thumbnailHeight = 50;
                 using (Image image = Image.FromFile(Server.MapPath(filePath)))
-                using (Image thumbnail = image.GetThumbnailImage(image.Width * sizePercentage / image.Height, sizePercentage, callback, IntPtr.Zero))
+                using (Image thumbnail = image.GetThumbnailImage(image.Width * thumbnailHeight / image.Height, thumbnailHeight, callback, IntPtr.Zero))
                     thumbnail.Save(Server.MapPath(getThumbPath(filePath)));
             }
         }
