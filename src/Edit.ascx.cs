@@ -54,11 +54,11 @@ namespace net.ixlavio.CameraSlideshow
                     var fList = ComponentBase<IFolderManager, FolderManager>.Instance.GetFolders(PortalId);
                     folderPaths = new List<string>();
                     //remove portal absolute path
-                    int indextPortal = DotNetNuke.Common.Globals.ApplicationMapPath.Length + "\\Portals\\".Length + PortalId.ToString().Length; 
+                    int portalRootLength = DotNetNuke.Common.Globals.ApplicationMapPath.Length + "\\Portals\\".Length + PortalId.ToString().Length; 
                     string shortPath; 
                     foreach (IFolderInfo f in fList)
                     {
-                        shortPath=f.PhysicalPath.Substring(indextPortal, f.PhysicalPath.Length - indextPortal);
+                        shortPath=f.PhysicalPath.Substring(portalRootLength, f.PhysicalPath.Length - portalRootLength);
                         //Populate the combobox of folders
                         DropDownList1.Items.Add(new System.Web.UI.WebControls.ListItem(shortPath, f.FolderID.ToString()));
                     }
@@ -107,13 +107,13 @@ namespace net.ixlavio.CameraSlideshow
 
         public void GetThumbnails()
         {
-            string[] filePath = System.IO.Directory.GetFiles(ComponentBase<IFolderManager, FolderManager>.Instance.GetFolder(Convert.ToInt32(DropDownList1.SelectedValue)).PhysicalPath);
+            string[] filePaths = System.IO.Directory.GetFiles(ComponentBase<IFolderManager, FolderManager>.Instance.GetFolder(Convert.ToInt32(DropDownList1.SelectedValue)).PhysicalPath);
             System.Drawing.Image.GetThumbnailImageAbort callback = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
             string fileName, extension;
             int thumbnailHeight;
             Image source;
             Image thumbnail;
-            foreach (string path in filePath)
+            foreach (string path in filePaths)
             {
                 if (!path.Contains("thumb"))
                 {
