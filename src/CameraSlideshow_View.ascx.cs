@@ -158,15 +158,13 @@ namespace net.ixlavio.CameraSlideshow
             string returnValue;
             if (fID != "")
             {
-                string folderPath;
                 DotNetNuke.Services.FileSystem.FileController fc = new DotNetNuke.Services.FileSystem.FileController();
                 // A string shorter than seven characters throws ArgumentOutOfRangeException, and a
                 // non-numeric suffix throws FormatException. Neither is caught here.
                 int fileId = Convert.ToInt32(fID.Substring(7));
                 DotNetNuke.Services.FileSystem.FileInfo fInfoImage = fc.GetFileById(fileId, this.PortalId);
                 if (fInfoImage == null) return "";
-                folderPath = DotNetNuke.Common.Globals.GetPortalSettings().HomeDirectory + fInfoImage.Folder + fInfoImage.FileName;
-                returnValue = folderPath;
+                returnValue = DotNetNuke.Common.Globals.GetPortalSettings().HomeDirectory + fInfoImage.Folder + fInfoImage.FileName;
             }
             else
             {
