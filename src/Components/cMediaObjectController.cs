@@ -17,7 +17,7 @@ namespace net.ixlavio.CameraSlideshow.Components
 
         public static int addMedia(cMediaObject m)
         {
-            return Convert.ToInt32(CameraSlideshow.Data.DataProvider.Instance().addMedia(m));
+            return CameraSlideshow.Data.DataProvider.Instance().addMedia(m);
         }
 
         public static void updateMedia(cMediaObject m)

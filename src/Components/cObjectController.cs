@@ -12,7 +12,7 @@ namespace net.ixlavio.CameraSlideshow.Components
 
         public static int addObject(cObject o)
         {
-            return Convert.ToInt32(CameraSlideshow.Data.DataProvider.Instance().addObject(o));
+            return CameraSlideshow.Data.DataProvider.Instance().addObject(o);
         }
 
         public static void updateObject(cObject o, int moduleId)

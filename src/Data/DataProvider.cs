@@ -64,7 +64,7 @@ namespace net.ixlavio.CameraSlideshow.Data
             }
 
             IDbConnection connection = new SqlConnection();
-            connection.ConnectionString = strConnection.ToString();
+            connection.ConnectionString = strConnection;
             connection.Open();
             return connection;
         }
