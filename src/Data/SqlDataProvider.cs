@@ -249,7 +249,7 @@ namespace net.ixlavio.CameraSlideshow.Data
         {
             string connection = ConnectionString;
             string procedure = NamePrefix + "tblMediaDeleteAll";
-            SqlParameter[] prm = { new SqlParameter("@mediaObjectId", moduleId) };
+            SqlParameter[] prm = { new SqlParameter("@mId", moduleId) };
             SqlHelper.ExecuteNonQuery(connection, procedure, prm);
         }
 
